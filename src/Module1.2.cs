@@ -322,7 +322,7 @@ internal partial class Module1
         sfe((TagShinseiDataListDenbun*)@new(unchecked(168), _Ptr), qjx(a));
     }
 
-    internal static unsafe void* @new(uint unnamed, void* _Where, l.__clr_placement_new_t unnamed2)
+    internal static unsafe void* @new(uint unnamed, void* _Where, l.__clr_placement_new_t unnamed2 = default)
     {
         void* a = _Where;
         return a;

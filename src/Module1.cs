@@ -272,7 +272,7 @@ internal partial class Module1
         // 181 is passed as an integer resource id, not as a string pointer.
         HICON__* icon = LoadIconW(AfxGetInstanceHandle(), (char*)181);
         mby((CWnd*)dialog, icon, 0);
-        pga(dialog);
+        KanrijyohoTorokuDlg_UpdateControlState(dialog);
         return 0;
     }
 
