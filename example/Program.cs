@@ -59,12 +59,13 @@ internal static unsafe class Program
         Console.WriteLine("sign-in wait:");
         CGbusiDlg* gbusi = (CGbusiDlg*)Module1.NewObject((uint)sizeof(CGbusiDlg));
         hWnd = Open(gbusi, Module1.GbusiDlg_GetMessageMap(gbusi), Module1.GbusiDlg_Template);
-        *(uint*)((byte*)gbusi + 232) = Module1.SetTimer(hWnd, 1u);
+        Console.WriteLine($"  OnInitDialog {Module1.GbusiDlg_OnInitDialog(gbusi)}, timers started [{string.Join(",", Module1.WindowOf(hWnd).Timers)}]");
+        uint timerId = *(uint*)((byte*)gbusi + 232);
         Show(hWnd);
-        Module1.SendMessage(hWnd, 275u, 1u, 0);
+        Module1.SendMessage(hWnd, 275u, timerId, 0);
         Console.WriteLine($"  tick before sign-in finished: timers [{string.Join(",", Module1.WindowOf(hWnd).Timers)}], ended {Module1.WindowOf(hWnd).EndResult != null}");
         Module1.SignInFinished = true;
-        Module1.SendMessage(hWnd, 275u, 1u, 0);
+        Module1.SendMessage(hWnd, 275u, timerId, 0);
         Console.WriteLine($"  tick after sign-in finished: timers [{string.Join(",", Module1.WindowOf(hWnd).Timers)}]");
         Close(hWnd, gbusi);
 

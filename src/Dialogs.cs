@@ -61,6 +61,14 @@ internal partial class Module1
             MessageEntry(WM_SHOWWINDOW, 0u, 0u, 3, (delegate*<CShinseidataSoushinDlg*, int, uint, void>)&qlt));
     }
 
+    // Gbusi's init: the base init, then the timer its OnTimer waits on, its id kept at +232.
+    internal static unsafe int GbusiDlg_OnInitDialog(CGbusiDlg* dialog)
+    {
+        rwd((CDialog*)dialog);
+        *(uint*)((byte*)dialog + 232) = SetTimer(*(HWND__**)((byte*)dialog + 32), 1u);
+        return 1;
+    }
+
     // NinsyoSentaku's own init step: its OnInitDialog returns 0, so the step sets the focus itself,
     // on the default button.
     internal static unsafe void pmj(CNinsyoSentakuDlg* dialog)

@@ -8,24 +8,26 @@ internal static unsafe class DialogTests
 {
     private static HWND__* Handle(void* dialog) => *(HWND__**)((byte*)dialog + 32);
 
-    private static CGbusiDlg* SignInWait(uint timerId)
+    private static CGbusiDlg* SignInWait()
     {
         CGbusiDlg* dialog = New<CGbusiDlg>();
-        *(uint*)((byte*)dialog + 232) = SetTimer(CreateDialogWindow(dialog, GbusiDlg_GetMessageMap(dialog), GbusiDlg_Template), timerId);
+        CreateDialogWindow(dialog, GbusiDlg_GetMessageMap(dialog), GbusiDlg_Template);
         return dialog;
     }
 
     [Fact]
     internal static void SignInWaitEndsWith0OnItsOwnTickOnceSignInFinishes()
     {
-        CGbusiDlg* dialog = SignInWait(7u);
+        CGbusiDlg* dialog = SignInWait();
+        Assert.Equal(1, GbusiDlg_OnInitDialog(dialog));
+        uint timerId = *(uint*)((byte*)dialog + 232);
         Window window = WindowOf(Handle(dialog));
-        SendMessage(Handle(dialog), 275u, 7u, 0);
+        SendMessage(Handle(dialog), 275u, timerId, 0);
         SignInFinished = true;
-        SendMessage(Handle(dialog), 275u, 8u, 0);
-        Assert.Equal(new uint[] { 7u }, window.Timers);
+        SendMessage(Handle(dialog), 275u, timerId + 1u, 0);
+        Assert.Equal(new[] { timerId }, window.Timers);
         Assert.Null(window.EndResult);
-        SendMessage(Handle(dialog), 275u, 7u, 0);
+        SendMessage(Handle(dialog), 275u, timerId, 0);
         SignInFinished = false;
         Assert.Empty(window.Timers);
         Assert.Equal(0, window.EndResult);
@@ -34,7 +36,9 @@ internal static unsafe class DialogTests
     [Fact]
     internal static void SignInWaitFinishEndsWith1AndKillsNoTimerForId0()
     {
-        CGbusiDlg* running = SignInWait(5u), idle = SignInWait(0u);
+        CGbusiDlg* running = SignInWait(), idle = SignInWait();
+        GbusiDlg_OnInitDialog(running);
+        *(uint*)((byte*)idle + 232) = SetTimer(Handle(idle), 0u);
         Click(running, 1);
         Click(idle, 1);
         Assert.Empty(WindowOf(Handle(running)).Timers);
