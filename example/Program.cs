@@ -77,11 +77,11 @@ internal static unsafe class Program
         Show(hWnd);
         Click(hWnd, 1014, 1);
         Console.WriteLine($"  1014 ticked: {Enabled(hWnd, 1133, 1009, 1020)}");
-        Click(hWnd, 1014, 0);
-        Console.WriteLine($"  1014 unticked: {Enabled(hWnd, 1133, 1009, 1020)}");
         Click(hWnd, 1020, 1);
         Window edit = Module1.WindowOf((CWnd*)((byte*)kanri + 208));
         Console.WriteLine($"  1020 clicked: password character of 1009 {(edit.PasswordChar == '\0' ? "none" : edit.PasswordChar)}, redraws {edit.Redraws}");
+        Click(hWnd, 1014, 0);
+        Console.WriteLine($"  1014 unticked: {Enabled(hWnd, 1133, 1009, 1020)}");
         Close(hWnd, kanri);
 
         Console.WriteLine("authentication choice:");

@@ -295,7 +295,7 @@ internal partial class Module1
     {
     }
 
-    // ~CYOEDialogBase: destroys the window and its controls.
+    // ~CYOEDialogBase: destroys the window and its controls, which ends their timers.
     internal static unsafe void rnx(CYOEDialogBase* dialog)
     {
         int hWnd = *(int*)((byte*)dialog + 32);
@@ -304,9 +304,11 @@ internal partial class Module1
             if (window != null && window.Parent == hWnd)
             {
                 window.Destroyed = true;
+                window.Timers.Clear();
             }
         }
         Windows[hWnd].Destroyed = true;
+        Windows[hWnd].Timers.Clear();
         *(HWND__**)((byte*)dialog + 32) = null;
     }
 }

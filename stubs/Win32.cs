@@ -108,7 +108,8 @@ internal partial class Module1
     internal static unsafe int CreateDirectoryW(char* lpPathName, _SECURITY_ATTRIBUTES* lpSecurityAttributes)
     {
         string path = new string(lpPathName);
-        if (Directory.Exists(path) || File.Exists(path))
+        // As on Windows, only the last folder is made: a missing parent fails.
+        if (Directory.Exists(path) || File.Exists(path) || !Directory.Exists(Path.GetDirectoryName(Path.TrimEndingDirectorySeparator(Path.GetFullPath(path)))))
         {
             return 0;
         }
@@ -119,7 +120,7 @@ internal partial class Module1
     internal static unsafe int DeleteFileW(char* lpFileName)
     {
         string path = new string(lpFileName);
-        if (!File.Exists(path))
+        if (!File.Exists(path) || File.GetAttributes(path).HasFlag(FileAttributes.ReadOnly))
         {
             return 0;
         }
@@ -130,11 +131,19 @@ internal partial class Module1
     internal static unsafe int CopyFileW(char* lpExistingFileName, char* lpNewFileName, int bFailIfExists)
     {
         string source = new string(lpExistingFileName), target = new string(lpNewFileName);
-        if (!File.Exists(source) || (bFailIfExists != 0 && File.Exists(target)))
+        if (!File.Exists(source) || (bFailIfExists != 0 && File.Exists(target)) || Path.GetFullPath(source) == Path.GetFullPath(target))
         {
             return 0;
         }
-        File.Copy(source, target, true);
+        // A target Windows can't write (a missing folder, a folder, a read-only file) fails the copy.
+        try
+        {
+            File.Copy(source, target, true);
+        }
+        catch (Exception e) when (e is IOException or UnauthorizedAccessException)
+        {
+            return 0;
+        }
         return 1;
     }
 }

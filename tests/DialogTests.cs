@@ -45,6 +45,14 @@ internal static unsafe class DialogTests
         Assert.Equal(new uint[] { 0u }, WindowOf(Handle(idle)).Timers);
         Assert.Equal(1, WindowOf(Handle(running)).EndResult);
         Assert.Equal(1, WindowOf(Handle(idle)).EndResult);
+        // Cancel leaves the timer to the window's destruction, which ends it.
+        CGbusiDlg* cancelled = SignInWait();
+        GbusiDlg_OnInitDialog(cancelled);
+        Window window = WindowOf(Handle(cancelled));
+        Click(cancelled, 2);
+        rnx((CYOEDialogBase*)cancelled);
+        Assert.Equal(2, window.EndResult);
+        Assert.Empty(window.Timers);
     }
 
     [Fact]

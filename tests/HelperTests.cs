@@ -128,6 +128,15 @@ internal static unsafe class HelperTests
             Assert.Equal(1, DeleteFile(b));
             Assert.Equal(0, DeleteFile(b));
             Assert.False(File.Exists(target));
+            // As on Windows: no missing parent is made, a failed copy keeps the data, a read-only file stays.
+            fixed (char* sub = folder + "/missing/sub", lost = folder + "/missing/c.txt")
+            {
+                Assert.Equal((0, 0, 0), (CreateDirectory(sub, null), CopyFile(a, lost, 0), CopyFile(a, a, 0)));
+            }
+            Assert.Equal("data", File.ReadAllText(source));
+            File.SetAttributes(source, FileAttributes.ReadOnly);
+            Assert.Equal(0, DeleteFile(a));
+            Assert.True(File.Exists(source) && !Directory.Exists(folder + "/missing"));
         }
     }
 }
